@@ -656,17 +656,17 @@ public class ShopPanel : MonoBehaviour
 
     private int[] GetEffectNum(ConstData.SkinType type)
     {
-        // There is one counter per UnlockType value, which needs as many slots as the enum has
-        // members.
-        int[] nums = new int[System.Enum.GetValues(typeof(ConstData.UnlockType)).Length];
+        // There is one counter per UnlockType value, indexed by the value itself, so slot 0 stays
+        // unused and the array has one slot more than the enum has members.
+        int[] nums = new int[System.Enum.GetValues(typeof(ConstData.UnlockType)).Length + 1];
 
         foreach (SkinData kv in GameCache.GetInstance().SkinData.Values)
         {
             if (kv.Type == (int)type)
             {
-                // The slot is the unlock type minus one, so the stored UnlockType values must
-                // start at 1.
-                nums[kv.UnlockType - 1]++;
+                // The slot is the unlock type itself, as OnButtonClick reads it, so the stored
+                // UnlockType values must start at 1.
+                nums[kv.UnlockType]++;
             }
         }
 

@@ -584,10 +584,10 @@ public class StartUI : MonoBehaviour
             }
         }
 
-        int index = UnityEngine.Random.Range(1, GameCache.GetInstance().MapData.Count);
+        int index = UnityEngine.Random.Range(1, GameCache.GetInstance().MapData.Count + 1);
         while (GameCache.GetInstance().UseMapNum[index] >= 2)
         {
-            index = UnityEngine.Random.Range(1, GameCache.GetInstance().MapData.Count);
+            index = UnityEngine.Random.Range(1, GameCache.GetInstance().MapData.Count + 1);
         }
         for (int i = 1; i <= GameCache.GetInstance().UseMapNum.Count; i++)
         {
