@@ -149,7 +149,7 @@ public static class Host
 
     public static string Show()
     {
-        StringBuilder sb = new StringBuilder();
+        StringBuilder sb = new StringBuilder("scene " + SceneManager.GetActiveScene().name + "\n");
         foreach (GameObject root in EngineHost.Roots)
         {
             Show(root.transform, 0, -1, sb);
@@ -164,6 +164,10 @@ public static class Host
             return;
         }
         sb.Append(' ', depth * 2).Append(index < 0 ? "" : "#" + index + " ").Append(tr.name);
+        if (tr.localRotation.eulerAngles != Vector3.zero)
+        {
+            sb.Append(" rotation=").Append(tr.localRotation.eulerAngles);
+        }
         Text text = tr.GetComponent<Text>();
         if (text)
         {
@@ -177,6 +181,11 @@ public static class Host
             {
                 sb.Append(" fill=").Append(image.fillAmount);
             }
+        }
+        Renderer renderer = tr.GetComponent<Renderer>();
+        if (renderer && renderer.sharedMaterial)
+        {
+            sb.Append(" material=").Append(renderer.sharedMaterial.name);
         }
         Button button = tr.GetComponent<Button>();
         if (button)
