@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         internal Material[] slots = new Material[1];
 
-        public bool enabled { get; set; } = true;
-
         public Material material
         {
             get { return slots.Length > 0 ? slots[0] : null; }
@@ -43,12 +41,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }
-
-        public Mesh mesh
-        {
-            get { return sharedMesh; }
-            set { sharedMesh = value; }
-        }
     }
 
     public class Rigidbody : Component
@@ -133,8 +125,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics

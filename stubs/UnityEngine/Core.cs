@@ -245,12 +245,6 @@ namespace UnityEngine
 
         public Transform transform { get { return m_GameObject.transform; } }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return m_GameObject.GetComponent<T>();
@@ -280,11 +274,6 @@ namespace UnityEngine
         {
             EngineHost.StartRoutine(this, routine);
             return new Coroutine();
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopRoutines(this);
         }
     }
 
@@ -332,7 +321,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentT; }
-            set { SetParent(value); }
         }
 
         public void SetParent(Transform p)

@@ -99,13 +99,6 @@ namespace UnityEngine
                 routines.Add(r);
         }
 
-        internal static void StopRoutines(MonoBehaviour owner)
-        {
-            foreach (Routine r in routines)
-                r.done |= (object)r.owner == (object)owner;
-            routines.RemoveAll(r => r.done);
-        }
-
         // Awake for every component not yet awake in the part of the tree that is active, parents before children.
         internal static void AwakeTree(GameObject go)
         {

@@ -91,26 +91,15 @@ namespace UnityEngine
         {
             Console.WriteLine(message);
         }
-
-        public static void LogError(object message)
-        {
-            Console.WriteLine("Error: " + message);
-        }
     }
 
     public static class JsonUtility
     {
         private static readonly JsonSerializerOptions compact = new JsonSerializerOptions { IncludeFields = true };
-        private static readonly JsonSerializerOptions pretty = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : compact);
+            return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), compact);
         }
 
         public static T FromJson<T>(string json)
@@ -121,11 +110,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
     {
     }
 

@@ -18,11 +18,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
         public void RemoveAllListeners()
         {
             listeners.Clear();
@@ -102,12 +97,11 @@ namespace UnityEngine.UI
         {
         }
 
-        private ButtonClickedEvent clicked = new ButtonClickedEvent();
+        private readonly ButtonClickedEvent clicked = new ButtonClickedEvent();
 
         public ButtonClickedEvent onClick
         {
             get { return clicked; }
-            set { clicked = value ?? new ButtonClickedEvent(); }
         }
 
         public SpriteState spriteState { get; set; }
