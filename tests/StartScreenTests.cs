@@ -34,13 +34,19 @@ public class StartScreenTests : GameTest
         Assert.DoesNotContain(15, Info.UnLockGiftList);
     }
 
+    // The save holds gift id's countdown, already run out, when the start screen starts.
+    private static void StartWithGiftRunOut(int id)
+    {
+        Info.CurGiftInfo = new GameCacheInfo.GiftInfo();
+        Info.CurGiftInfo.Init(GameCache.GetInstance().SpecialAwardsData[id]);
+        Info.CurGiftInfo.FinishTime = DateTime.UtcNow.AddSeconds(-1);
+        Host.Start();
+    }
+
     [Fact]
     public void RunOutGiftIsGrantedAndTheNextStarts()
     {
-        Info.CurGiftInfo = new GameCacheInfo.GiftInfo();
-        Info.CurGiftInfo.Init(GameCache.GetInstance().SpecialAwardsData[1]);
-        Info.CurGiftInfo.FinishTime = DateTime.UtcNow.AddSeconds(-1);
-        Host.Start();
+        StartWithGiftRunOut(1);
         Assert.Equal("Congratulations", TextOf("UIRoot/Canvas/UI_Message(Clone)/BackMask/Title"));
         Assert.NotNull(Obj("UIRoot/Canvas/UI_Message(Clone)/BackMask/Skins/Skin7"));
         Assert.True(Active(S + "SkinButton/New"));
@@ -52,10 +58,7 @@ public class StartScreenTests : GameTest
     [Fact]
     public void LastGiftEndsTheGiftsAndWithNoGiftTail15IsGiven()
     {
-        Info.CurGiftInfo = new GameCacheInfo.GiftInfo();
-        Info.CurGiftInfo.Init(GameCache.GetInstance().SpecialAwardsData[2]);
-        Info.CurGiftInfo.FinishTime = DateTime.UtcNow.AddSeconds(-1);
-        Host.Start();
+        StartWithGiftRunOut(2);
         Assert.Null(Info.CurGiftInfo);
         Assert.False(Info.IsFindGift);
         Assert.False(Active(S + "TimeGift"));
