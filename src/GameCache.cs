@@ -50,6 +50,11 @@ public class GameCache : MonoBehaviour
         Dictionary<int, T> table = new Dictionary<int, T>();
         string[] lines = Resources.Load<TextAsset>("Data/" + name).text.Replace("\r", "").Split('\n');
         string[] head = lines[0].Split('\t');
+        FieldInfo[] fields = new FieldInfo[head.Length];
+        for (int j = 0; j < head.Length; j++)
+        {
+            fields[j] = typeof(T).GetField(head[j]);
+        }
         for (int i = 1; i < lines.Length; i++)
         {
             if (lines[i] == "")
@@ -60,8 +65,7 @@ public class GameCache : MonoBehaviour
             T row = new T();
             for (int j = 0; j < head.Length; j++)
             {
-                FieldInfo field = typeof(T).GetField(head[j]);
-                field.SetValue(row, Convert.ChangeType(cells[j], field.FieldType, CultureInfo.InvariantCulture));
+                fields[j].SetValue(row, Convert.ChangeType(cells[j], fields[j].FieldType, CultureInfo.InvariantCulture));
             }
             table.Add((int)typeof(T).GetField("id").GetValue(row), row);
         }
