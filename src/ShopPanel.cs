@@ -88,10 +88,11 @@ public class ShopPanel : MonoBehaviour
 
         foreach (KeyValuePair<int, SkinData> kv in GameCache.GetInstance().SkinData)
         {
-            // The item must not be in SkinList or TailEffectList. Either list counts as owned,
-            // because Start moves tail ids out of SkinList.
+            // The item must not be in SkinList, TailEffectList or ApparelList. SkinList counts for
+            // tails too, because Start moves tail ids out of SkinList.
             if (kv.Value.UnlockType == (int)ConstData.UnlockType.Timer && !GameAccountCahche.GetInstance().GameCacheInfo.IsHaveTimeUnlockEffect(kv.Key)
-                && !GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Contains(kv.Key) && !GameAccountCahche.GetInstance().GameCacheInfo.TailEffectList.Contains(kv.Key))
+                && !GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Contains(kv.Key) && !GameAccountCahche.GetInstance().GameCacheInfo.TailEffectList.Contains(kv.Key)
+                && !GameAccountCahche.GetInstance().GameCacheInfo.ApparelList.Contains(kv.Key))
             {
                 // Timer items start with an ad counter taken from their Num, and only if they are
                 // neither owned nor already tracked. For example, Num 3 means three watched ads
@@ -299,7 +300,7 @@ public class ShopPanel : MonoBehaviour
         // so they already show as unlocked. Mouth items are reported but never stored.
         foreach (SkinData data in newUnlockEffect)
         {
-            if (GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Contains(data.id))
+            if (CheckIsHaveEffect(type, data.id))
             {
                 continue;
             }
