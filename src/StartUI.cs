@@ -42,7 +42,8 @@ public class StartUI : MonoBehaviour
 
 
     private int OldSkin=-1;
-    private string OldName;
+    // Kept over a start's scene load: the StartUI that starts the match is a new one.
+    private static string OldName;
     void Awake()
     {
         instance = this;
@@ -64,7 +65,10 @@ public class StartUI : MonoBehaviour
         _GradeExp.fillAmount = (float)GameAccountCahche.GetInstance().GameCacheInfo.CurGradingExp/(float)gd.ValueMax;
         _GradeExp.color = ConstData.HexToColor(gd.ExpColor);
         _PlayerName.text = GameAccountCahche.GetInstance().GameCacheInfo.Name;
-        OldName = _PlayerName.text;
+        if (!GameCache.GetInstance().IntoGame)
+        {
+            OldName = _PlayerName.text;
+        }
         _GradeImage.sprite = Resources.Load(gd.Resource, typeof(Sprite)) as Sprite;
         _ADSBtn.gameObject.SetActive(GameAccountCahche.GetInstance().GameCacheInfo.IsShowADS);
 
@@ -234,13 +238,16 @@ public class StartUI : MonoBehaviour
             {
                 if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
                     return;
-                AndroidJavaClass jClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                AndroidJavaClass ajc_Intent = new AndroidJavaClass("android.content.Intent");
-                AndroidJavaClass ajc_Uri = new AndroidJavaClass("android.net.Uri");
-                AndroidJavaObject ajo_Context = jClass.GetStatic<AndroidJavaObject>("currentActivity");
-                AndroidJavaObject ajo_URL = new AndroidJavaObject("java.lang.String", "market://details?id=" + Application.identifier);
-                AndroidJavaObject ajo_Intent = new AndroidJavaObject("android.content.Intent", ajc_Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), ajc_Uri.CallStatic<AndroidJavaObject>("parse", ajo_URL));
-                ajo_Context.Call("startActivity", ajo_Intent);
+                if (Application.platform == RuntimePlatform.Android)
+                {
+                    AndroidJavaClass jClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                    AndroidJavaClass ajc_Intent = new AndroidJavaClass("android.content.Intent");
+                    AndroidJavaClass ajc_Uri = new AndroidJavaClass("android.net.Uri");
+                    AndroidJavaObject ajo_Context = jClass.GetStatic<AndroidJavaObject>("currentActivity");
+                    AndroidJavaObject ajo_URL = new AndroidJavaObject("java.lang.String", "market://details?id=" + Application.identifier);
+                    AndroidJavaObject ajo_Intent = new AndroidJavaObject("android.content.Intent", ajc_Intent.GetStatic<AndroidJavaObject>("ACTION_VIEW"), ajc_Uri.CallStatic<AndroidJavaObject>("parse", ajo_URL));
+                    ajo_Context.Call("startActivity", ajo_Intent);
+                }
                 MessageMgr.Instance.RemoveMessage(obj);
                 Destroy(obj.gameObject);
             });
@@ -633,6 +640,7 @@ public class StartUI : MonoBehaviour
         if (_PlayerName.text == string.Empty)
         {
             _PlayerName.text = OldName;
+            GameAccountCahche.GetInstance().GameCacheInfo.Name = OldName;
         }
         PlayerManage.GetInstance().MainPlayer._CurName = GameAccountCahche.GetInstance().GameCacheInfo.Name;
         WaitingUI.CreateWaitingUI(WaitingUI.WaiteType.Start);

@@ -179,5 +179,14 @@ public class StartScreenTests : GameTest
         Assert.Contains("market://details?id=com.company.game", Log.ToString());
         Assert.Contains("currentActivity.startActivity(android.content.Intent)", Log.ToString());
         Assert.Null(GameObject.Find("UIRoot/Canvas/UI_RateUs(Clone)"));
+
+        // On an iPhone there is no Android bridge to call, and the popup still closes.
+        Fresh();
+        Info.isWin = true;
+        Info.winCount = 2;
+        Host.Start();
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        Run("click UIRoot/Canvas/UI_RateUs(Clone)/BackMask/Btn_yes");
+        Assert.Null(GameObject.Find("UIRoot/Canvas/UI_RateUs(Clone)"));
     }
 }

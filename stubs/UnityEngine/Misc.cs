@@ -113,7 +113,8 @@ namespace UnityEngine
     {
     }
 
-    // The phone is a device: no Java here, each call made on it is only printed.
+    // The phone is a device: no Java here, each call made on it is only printed. As in Unity, the
+    // bridge is there on Android alone: elsewhere making a Java object fails.
     public class AndroidJavaObject
     {
         internal string m_Description;
@@ -124,6 +125,7 @@ namespace UnityEngine
 
         public AndroidJavaObject(string className, params object[] args)
         {
+            RequireAndroid();
             m_Description = className;
             Debug.Log("[phone] new " + className + "(" + Join(args) + ")");
         }
@@ -153,6 +155,12 @@ namespace UnityEngine
             return m_Description;
         }
 
+        internal static void RequireAndroid()
+        {
+            if (Application.platform != RuntimePlatform.Android)
+                throw new Exception("JNI: no Java VM on " + Application.platform);
+        }
+
         private static string Join(object[] args)
         {
             return args == null ? "" : string.Join(", ", args);
@@ -174,6 +182,7 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className)
         {
+            RequireAndroid();
             m_Description = className;
         }
     }
