@@ -88,22 +88,22 @@ public class ShopItem : MonoBehaviour , IPointerClickHandler
         // never stacks repeat handlers.
         watchAds.onClick.RemoveAllListeners();
         forsaleBtn.onClick.RemoveAllListeners();
-        switch (skinData.UnlockType)
+        switch ((ConstData.UnlockType)skinData.UnlockType)
         {
-            case 1://幸运转盘
-            case 2://宝箱
-            case 4://金币
-            case 5://钻石
+            case ConstData.UnlockType.LookAdvertising://幸运转盘
+            case ConstData.UnlockType.Achievement://宝箱
+            case ConstData.UnlockType.Gold://金币
+            case ConstData.UnlockType.DefaultUse://钻石
                 priceObj.SetActive(true);
                 priceTxt.text = price.ToString();
                 break;
-            case 3://海外内购
+            case ConstData.UnlockType.Buy://海外内购
                 forsaleBtn.gameObject.SetActive(true);
                 forsaleBtn.GetComponentInChildren<Text>().text = "$" + price.ToString();
                 forsaleBtn.onClick.AddListener(SaleClick);
                 break;
-            case 6://大奖赛兑换优惠券
-            case 8://vip等级
+            case ConstData.UnlockType.Grad://大奖赛兑换优惠券
+            case ConstData.UnlockType.NoAds://vip等级
                 // These cases show plain text, so the icon is hidden and the text's left offset is
                 // reset to 0; achievement tiles set it to 50 to leave room for the icon.
                 descObj.GetComponent<Image>().color = ConstData.HexToColor("FFA800FF");
@@ -111,20 +111,20 @@ public class ShopItem : MonoBehaviour , IPointerClickHandler
                 descObj.transform.Find("Image").gameObject.SetActive(false);
                 SetItemDesc(desc);
                 break;
-            case 7://广告解锁
+            case ConstData.UnlockType.Timer://广告解锁
                 watchAds.gameObject.SetActive(true);
                 CanClickWatchAds();
                 watchAds.GetComponentInChildren<Text>().text = GameAccountCahche.GetInstance().GameCacheInfo.GetTimeUnlockEffectInfo(skinData.id).needWatchAdsCount + " Ads Left";
                 watchAds.onClick.AddListener(WatchAdsBtnClick);
                 break;
-            case 9://kill玩家
+            case ConstData.UnlockType.KillCount://kill玩家
                 SetAchieveItem("Store_icon_kill", string.Format("{0}/{1}", GameAccountCahche.GetInstance().GameCacheInfo.killPlayerCount.ToString(), price.ToString()));
                 break;
-            case 10://分数解锁
+            case ConstData.UnlockType.GrossPts://分数解锁
                 // Points use the k style on both sides, e.g. 2500 of 10000 reads "2.5k/10k".
                 SetAchieveItem("Store_icon_Pts", string.Format("{0}/{1}",  SetNumToKStyle(GameAccountCahche.GetInstance().GameCacheInfo.grossPts), SetNumToKStyle(price)));
                 break;
-            case 11://胜利局数解锁
+            case ConstData.UnlockType.WinCount://胜利局数解锁
                 SetAchieveItem("Store_icon_win", string.Format("{0}/{1}", GameAccountCahche.GetInstance().GameCacheInfo.winCount.ToString(), price.ToString()));
                 break;
         }

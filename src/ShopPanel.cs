@@ -686,10 +686,10 @@ public class ShopPanel : MonoBehaviour
 
         foreach (SkinData skin in GameCache.GetInstance().SkinData.Values)
         {
-            // While no tail is equipped, every item with unlock type 5 becomes the current skin or
-            // tail and is added to its owned list. This happens before the type filter, so it
-            // applies to all types.
-            if(GameAccountCahche.GetInstance().GameCacheInfo .CurTailEffect == 0 && skin.UnlockType == 5)
+            // While no tail is equipped, every default-use item becomes the current skin or tail
+            // and is added to its owned list. This happens before the type filter, so it applies
+            // to all types.
+            if(GameAccountCahche.GetInstance().GameCacheInfo.CurTailEffect == 0 && skin.UnlockType == (int)ConstData.UnlockType.DefaultUse)
             {
                 if(skin.Type == (int)ConstData.SkinType.ModelSkin)
                 {

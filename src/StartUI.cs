@@ -185,7 +185,7 @@ public class StartUI : MonoBehaviour
 
         noAds = new List<int>();
         foreach (SkinData skin in GameCache.GetInstance().SkinData.Values) {
-            if (skin.UnlockType == 8) {
+            if (skin.UnlockType == (int)ConstData.UnlockType.NoAds) {
                 if (!GameAccountCahche.GetInstance().GameCacheInfo.IsShowADS&&!GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Contains(skin.id)) {
                     GameAccountCahche.GetInstance().GameCacheInfo.UnLockGiftList.Add(skin.id);
                 }
@@ -262,7 +262,7 @@ public class StartUI : MonoBehaviour
 
         int payIndex = 1;
         foreach (SkinData skin in GameCache.GetInstance().SkinData.Values) {
-            if (skin.UnlockType == 3&&!GameCache.GetInstance().PayCode.ContainsKey(skin.id)) {
+            if (skin.UnlockType == (int)ConstData.UnlockType.Buy&&!GameCache.GetInstance().PayCode.ContainsKey(skin.id)) {
                 GameCache.GetInstance().PayCode.Add(skin.id,"apparel"+payIndex+"_0099");
                 payIndex++;
             }
@@ -437,11 +437,11 @@ public class StartUI : MonoBehaviour
             if (!isAdmin) {
                 foreach (KeyValuePair<int,SkinData> skin in GameCache.GetInstance().SkinData)
                 {
-                    if(skin.Value.Type==1&& !GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Contains(skin.Key))
+                    if(skin.Value.Type==(int)ConstData.SkinType.ModelSkin&& !GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Contains(skin.Key))
                         GameAccountCahche.GetInstance().GameCacheInfo.SkinList.Add(skin.Key);
-                    else if (skin.Value.Type == 2&& !GameAccountCahche.GetInstance().GameCacheInfo.TailEffectList.Contains(skin.Key))
+                    else if (skin.Value.Type == (int)ConstData.SkinType.Tail&& !GameAccountCahche.GetInstance().GameCacheInfo.TailEffectList.Contains(skin.Key))
                         GameAccountCahche.GetInstance().GameCacheInfo.TailEffectList.Add(skin.Key);
-                    else if (skin.Value.Type == 4&&!GameAccountCahche.GetInstance().GameCacheInfo.ApparelList.Contains(skin.Key)) {
+                    else if (skin.Value.Type == (int)ConstData.SkinType.Apparel&&!GameAccountCahche.GetInstance().GameCacheInfo.ApparelList.Contains(skin.Key)) {
                         GameAccountCahche.GetInstance().GameCacheInfo.ApparelList.Add(skin.Key);
                     }
                 }
