@@ -62,7 +62,7 @@ public class StartUI : MonoBehaviour
         _GradeName.text = gd.Name;
         _GradeName.color = ConstData.HexToColor(gd.ExpColor);
         ExpValue.text = GameAccountCahche.GetInstance().GameCacheInfo.CurGradingExp.ToString()+" / "+gd.ValueMax;
-        _GradeExp.fillAmount = (float)GameAccountCahche.GetInstance().GameCacheInfo.CurGradingExp/(float)gd.ValueMax;
+        _GradeExp.fillAmount = (float)GameAccountCahche.GetInstance().GameCacheInfo.CurGradingExp/gd.ValueMax;
         _GradeExp.color = ConstData.HexToColor(gd.ExpColor);
         _PlayerName.text = GameAccountCahche.GetInstance().GameCacheInfo.Name;
         if (!GameCache.GetInstance().IntoGame)
@@ -72,7 +72,7 @@ public class StartUI : MonoBehaviour
         _GradeImage.sprite = Resources.Load(gd.Resource, typeof(Sprite)) as Sprite;
         _ADSBtn.gameObject.SetActive(GameAccountCahche.GetInstance().GameCacheInfo.IsShowADS);
 
-        if ((float)Screen.width / (float)Screen.height == 0.75f)
+        if ((float)Screen.width / Screen.height == 0.75f)
         {
             _StartNormalBtn.transform.parent.localPosition = new Vector3(0, 55, 0);
         }
@@ -227,7 +227,7 @@ public class StartUI : MonoBehaviour
         {
             GameCache.GetInstance().gameObject.AddComponent<CheckOnline>();
         }
-        if (Mathf.Abs((float)Screen.width / (float)Screen.height -0.75f)<=0.01f)
+        if (Mathf.Abs((float)Screen.width / Screen.height -0.75f)<=0.01f)
         {
             Player.transform.Find("Random").transform.localScale = Vector3.one*0.9f;
             Player.transform.Find("Random").localPosition = new Vector3(0, 0.2f);
