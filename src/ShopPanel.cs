@@ -334,7 +334,7 @@ public class ShopPanel : MonoBehaviour
         // The gift section shows both Timer and NoAds items. The achievement section merges kill,
         // points and win milestones.
         int giftNum = CreateItemPrefab(giftParent, nums[(int)ConstData.UnlockType.Timer] + nums[(int)ConstData.UnlockType.NoAds]);
-        int achieveMentNum = CreateItemPrefab(achieveParent, nums[(int)ConstData.UnlockType.KillCount] + nums[(int)ConstData.UnlockType.GrossPts] + nums[(int)ConstData.UnlockType.WinCount]);
+        int achieveNum = CreateItemPrefab(achieveParent, nums[(int)ConstData.UnlockType.KillCount] + nums[(int)ConstData.UnlockType.GrossPts] + nums[(int)ConstData.UnlockType.WinCount]);
 
         int gradeIndex = 0;
         int adsIndex = 0;
@@ -348,7 +348,7 @@ public class ShopPanel : MonoBehaviour
         List<SkinData> gradeItems = new List<SkinData>(gradeNum);
         List<SkinData> adsItems = new List<SkinData>(adsNum);
         List<SkinData> giftItems = new List<SkinData>(giftNum);
-        List<SkinData> archiveItems = new List<SkinData>(achieveMentNum);
+        List<SkinData> achieveItems = new List<SkinData>(achieveNum);
         List<SkinData> forsaleItems = new List<SkinData>(forsaleNum);
 
         foreach (SkinData skinData in GameCache.GetInstance().SkinData.Values)
@@ -380,7 +380,7 @@ public class ShopPanel : MonoBehaviour
                     case ConstData.UnlockType.KillCount:
                     case ConstData.UnlockType.GrossPts:
                     case ConstData.UnlockType.WinCount:
-                        archiveItems.Add(skinData);
+                        achieveItems.Add(skinData);
                         break;
                     case ConstData.UnlockType.NoAds:
                         giftItems.Add(skinData);
@@ -392,7 +392,7 @@ public class ShopPanel : MonoBehaviour
         // The default items are not sorted. They keep the dictionary's order.
         gradeItems.Sort(SkinSort);
         adsItems.Sort(SkinSort);
-        archiveItems.Sort(SkinSort);
+        achieveItems.Sort(SkinSort);
         giftItems.Sort(SkinSort);
         forsaleItems.Sort(SkinSort);
 
@@ -416,12 +416,12 @@ public class ShopPanel : MonoBehaviour
         ForeachInitItem(adsItems, AdsParent, type, adsIndex);
         ForeachInitItem(forsaleItems, forsaleParent, type, forsaleIndex);
         ForeachInitItem(giftItems, giftParent, type, giftIndex);
-        ForeachInitItem(archiveItems, achieveParent, type, achievementIndex);
+        ForeachInitItem(achieveItems, achieveParent, type, achievementIndex);
 
        
         // This runs after ShowParent has re-enabled every split, so only the sections that are
         // empty for this type end up hidden.
-        HideNoChildParent(gradeItems.Count, adsItems.Count,giftItems.Count,archiveItems.Count, forsaleItems.Count);
+        HideNoChildParent(gradeItems.Count, adsItems.Count,giftItems.Count,achieveItems.Count, forsaleItems.Count);
 
         // The grid is scrolled back to the top after every rebuild. The ScrollRect sits two levels
         // above Content.
@@ -492,16 +492,16 @@ public class ShopPanel : MonoBehaviour
         forsaleParent.parent.Find("ForsaleSplit").gameObject.SetActive(true);
     }
 
-    private void ForeachInitItem(List<SkinData> skins, Transform transform, ConstData.SkinType type, int index)
+    private void ForeachInitItem(List<SkinData> skins, Transform itemParent, ConstData.SkinType type, int index)
     {
         foreach (SkinData item in skins)
         {
-            transform.GetChild(index).GetComponent<ShopItem>().Init(Resources.Load<Sprite>(item.ImageResource), ConstData.HexToColor(item.EffectColor),
+            itemParent.GetChild(index).GetComponent<ShopItem>().Init(Resources.Load<Sprite>(item.ImageResource), ConstData.HexToColor(item.EffectColor),
                                                                                                                   newUnlockEffect.Contains(item), CheckIsHaveEffect(type, item.id),
                                                                                                                   item.Num, item, this, item.Desc);
             SetDefauseSelectItem(() =>
             {
-                OnShopItemClick(transform.GetChild(index).GetComponent<ShopItem>(), item.SkinTips, false);
+                OnShopItemClick(itemParent.GetChild(index).GetComponent<ShopItem>(), item.SkinTips, false);
             }, type, item);
 
             index++;
@@ -661,13 +661,13 @@ public class ShopPanel : MonoBehaviour
         // unused and the array has one slot more than the enum has members.
         int[] nums = new int[System.Enum.GetValues(typeof(ConstData.UnlockType)).Length + 1];
 
-        foreach (SkinData kv in GameCache.GetInstance().SkinData.Values)
+        foreach (SkinData skin in GameCache.GetInstance().SkinData.Values)
         {
-            if (kv.Type == (int)type)
+            if (skin.Type == (int)type)
             {
                 // The slot is the unlock type itself, as OnButtonClick reads it, so the stored
                 // UnlockType values must start at 1.
-                nums[kv.UnlockType]++;
+                nums[skin.UnlockType]++;
             }
         }
 
