@@ -377,11 +377,11 @@ public class StartUI : MonoBehaviour
         Transform tr = Player.transform.Find("Character/" + ConstData.ModelSkin);
         if (tr)
         {
-            Material[] obj = tr.GetComponent<SkinnedMeshRenderer>().materials;
-            if (obj.Length > 0)
+            Material[] materials = tr.GetComponent<SkinnedMeshRenderer>().materials;
+            if (materials.Length > 0)
             {
-                obj[0] = Resources.Load(path, typeof(Material)) as Material;
-                tr.GetComponent<SkinnedMeshRenderer>().materials = obj;
+                materials[0] = Resources.Load(path, typeof(Material)) as Material;
+                tr.GetComponent<SkinnedMeshRenderer>().materials = materials;
             }
         }
         else
